@@ -9,7 +9,7 @@ string line, shown = null;
 int frame = 0;
 while ((line = Console.ReadLine()) != null) {
     var held = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-    int repeat = 1;
+    int repeat;
     if (held.Length > 0 && int.TryParse(held[0], out repeat)) held = held[1..];
     else repeat = 1;
     for (int i = 0; i < repeat; i++) {
