@@ -31,7 +31,7 @@ public class GameController : MonoBehaviour {
 
     /// <summary>
     /// Waits starttime, then spawns waves of 10 asteroids timestep apart, with wavetime between
-    /// waves.
+    /// waves, until the game ends.
     /// </summary>
     IEnumerator spawnFun()
     {
@@ -54,7 +54,7 @@ public class GameController : MonoBehaviour {
                 {   
                     restart=true;  
                     restartText.text="按R重新开始";
-                    break;
+                    yield break;
 
                 }
                 

@@ -217,9 +217,10 @@ public class JobTests {
     }
 
     [Fact]
-    public void PickupTimersStopAfterGameOver() {
+    public void PickupsAndWavesStopAfterGameOver() {
         Spawn(GC.gb, 0, 0);
         Run(200);
+        Assert.Single(With<DestoryByContact>());
         Assert.Equal(0, GC.timerPeki);
         Assert.Empty(With<Peki>());
         Assert.Empty(With<Light>());
