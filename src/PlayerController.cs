@@ -40,7 +40,7 @@ public class PlayerController : MonoBehaviour {
              // Spread width uses integer division: score 250 gives 250/100/2 = 1, so i runs -1..1,
              // three bolts at -15, 0 and 15 degrees. Below 200 a single bolt fires.
              for(int i=(-GC.score/100/2);i<(GC.score/100/2)+1;i++){
-             GameObject bulletFlown = (GameObject)Instantiate(bolt, shotspawn.transform.position,Quaternion.identity);
+             GameObject bulletFlown = Instantiate(bolt, shotspawn.transform.position,Quaternion.identity);
              bulletFlown.transform.Rotate(0,15*i,0);
              nextfire=Time.time+firerate;
              }
