@@ -11,12 +11,12 @@ public class RandomRotator : MonoBehaviour {
         GetComponent<Rigidbody>().velocity=new Vector3(speed,0,-speed);
     }
     void Update(){
-        Rigidbody asroidInfo=GetComponent<Rigidbody>();
+        Rigidbody rb=GetComponent<Rigidbody>();
         // Zigzag: z speed stays -speed while x direction flips past maxLeft or maxRight.
-        if(asroidInfo.position.x<maxLeft)
-        asroidInfo.velocity=new Vector3(speed,0,-speed);
-        else if(asroidInfo.position.x>maxRight)
-        asroidInfo.velocity=new Vector3(-speed,0,-speed);
+        if(rb.position.x<maxLeft)
+        rb.velocity=new Vector3(speed,0,-speed);
+        else if(rb.position.x>maxRight)
+        rb.velocity=new Vector3(-speed,0,-speed);
         
     }
 }
